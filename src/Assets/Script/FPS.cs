@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FPS : MonoBehaviour
+{
+    public Text textObj_fps;
+
+   
+    void Start()
+    {
+        InvokeRepeating("SetType", 0.1f, 0.1f);
+    }
+
+    void SetType()
+    {
+        if (textObj_fps != null)
+        {
+            textObj_fps.text = "FPS: " + (Time.timeScale / Time.deltaTime).ToString("f0");
+        }
+    }
+}
