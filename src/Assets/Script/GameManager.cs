@@ -24,6 +24,7 @@ public class GameManager : MonoBehaviour
     void Awake()
     {
         Physics2D.gravity = new Vector2(0,-10);
+        Player.ry = 1f;
         StartSpeed();
         
         if (instance != null)
