@@ -13,10 +13,10 @@ public class CreatCollections : MonoBehaviour
     
     void Update()
     {
-        ct();
+        SpwanCollection();
     }
 
-    public void ct()
+    public void SpwanCollection()
     {
         countTime += Time.deltaTime;
         spwanPosition = transform.position;
