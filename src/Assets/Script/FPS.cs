@@ -8,10 +8,10 @@ public class FPS : MonoBehaviour
    
     void Start()
     {
-        InvokeRepeating("SetType", 0.1f, 0.1f);
+        InvokeRepeating("SetFpsText", 0.1f, 0.1f);
     }
 
-    void SetType()
+    void SetFpsText()
     {
         if (textObj_fps != null)
         {
