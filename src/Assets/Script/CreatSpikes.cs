@@ -34,7 +34,7 @@ public class CreatSpikes : MonoBehaviour
             switch (index)
             {
                 case 0:
-                    spwanPosition.y = -4.4f;;
+                    spwanPosition.y = -4.4f;
                     break;
                 case 1:
                     spwanPosition.y = -4.4f;
